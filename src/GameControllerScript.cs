@@ -146,7 +146,7 @@ public class GameControllerScript : MonoBehaviour
 	//measures the distance to be covered between two platforms:-Target Device:means the devcie for which the game is built
 	void SetMinimumPlatformDistance()
 	{
-		if (gameManager.userDevice == GameManager.Device.TabletsAndPhones || gameManager.userDevice == GameManager.Device.IPhone4)
+		if (gameManager.userDevice == GameManager.Device.IPhone5 || gameManager.userDevice == GameManager.Device.IPhone4)
 		{
 			minimumPlatformDistance = 7;
 		}
@@ -378,7 +378,7 @@ public class GameControllerScript : MonoBehaviour
 		int tempDistance = Random.Range(minimumPlatformDistance, maximumPlatformDistance);
 		offsetPlatformPosition += new Vector3(tempDistance, 0, 0);//increases offsetPlatformPosition by tempDistance(random in range of variables define
 		//manages game levels
-		if (tempDistance <= 11 && gameManager.userDevice == GameManager.Device.TabletsAndPhones)
+		if (tempDistance <= 11 && gameManager.userDevice == GameManager.Device.IPhone5)
 		{
 			minimumPlatformDistance = 13;
 		}

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Soomla.Store;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Static members outlive any single instance, so other scripts can read purchase state and prices

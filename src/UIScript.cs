@@ -174,7 +174,7 @@ public class UIScript : MonoBehaviour {
                 gameControllerScript.audioManagerScript.PlayButtonClick();
                 DeactivatePlayerMenu();
             }
-            else if (mainMenuPanel.activeSelf && (gameControllerScript.gameManager.gameState == GameManager.GameState.MainMenu))
+            else if (mainMenuPanel.activeSelf && (gameControllerScript.gameManager.gameState == GameManager.GameState.GameReady))
             {
                 gameControllerScript.audioManagerScript.PlayButtonClick();
                 Application.Quit();
