@@ -96,7 +96,7 @@ public class Item : MonoBehaviour {
         {
             isOnCenter = false;
 
-            if (PlayerSelectionController.canPlayScrollSound)
+            if (gameControllerScript.uIScript.isActivatedPlayerMenu)
             {
                 gameControllerScript.audioManagerScript.PlayScrollEffect();
             }

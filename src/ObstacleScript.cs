@@ -21,6 +21,7 @@ public class ObstacleScript : MonoBehaviour
 	void OnEnable()
 	{
 		gameControllerScript = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameControllerScript>();
+		SetDeployer();
 	}
 	
 	

@@ -49,7 +49,8 @@ public class UIScript : MonoBehaviour {
     public GameObject holdAndView;
     public GameObject splashScreen;
     private static bool isLaunchingGame = true;
-    private bool isActivatedPlayerMenu;
+    [HideInInspector]
+    public bool isActivatedPlayerMenu;
 
     public GameObject priceMenu;
     public UILabel messageForMedal;
@@ -639,10 +640,13 @@ public class UIScript : MonoBehaviour {
     {
         holdAndView.SetActive(false);
         SetInputHandler(true);
-        StopCoroutine(WaitAndDeactivateHoldAndView());
+        StopCoroutine("WaitAndDeactivateHoldAndView");
     }
     public void ActivateHoldAndView()
     {
+        holdAndView.SetActive(true);
+        SetInputHandler(false);
+        StartCoroutine("WaitAndDeactivateHoldAndView");
     }
     void SetInputHandler(bool inputType)
     {
