@@ -70,7 +70,8 @@ public static class Scene
 		game.obstaclePatternForHardLevel = Patterns(new[] { 1, 2, 0, 5, 6 }, new[] { 3, 0, 4, 7, 0 });
 		game.obstaclePatternForVeryHardLevel = Patterns(new[] { 5, 6, 0, 1, 2 }, new[] { 7, 3, 0, 4, 5 });
 
-		Box(Make("InputWall", null, 0, 0, 5, "InputWall"), 100000, 1000);
+		// In front of the play area, so that every aiming ray meets it first.
+		Box(Make("InputWall", null, 0, 0, -5, "InputWall"), 100000, 1000);
 		var water = Make("Water", null, 0, -6, tag: "Plane");
 		Box(water, 100000, 1);
 		water.AddComponent<PlaneScript>();
