@@ -189,10 +189,13 @@ public class JobTests
 	public void CharactersAreChosenOrBoughtWithTokens()
 	{
 		var menu = Launch.Menu(() => PlayerPrefs.SetInt("totalTokens", 55));
-		menu.Do("click Players", "frames 30", "click Item2", "frames 2");
+		string chosen = menu.Do("click Players", "frames 30", "click Item2", "frames 2");
+		Assert.Equal(1, Count(chosen, "Sound scroll"));
+		Assert.False(menu.UI.isActivatedPlayerMenu);
 		Assert.Equal(2, PlayerPrefs.GetInt("lastCharacterSelected"));
 		Assert.Equal("Character2", menu.Game.playerSelectionControllerScript.playerBall.sprite.name);
-		string bought = menu.Do("click Item5");
+		string bought = menu.Do("click Item5", "frames 2");
+		Assert.DoesNotContain("Sound scroll", bought);
 		Assert.Equal(5, menu.Manager.totalTokens);
 		Assert.Equal(1, PlayerPrefs.GetInt("unlockCharacter5"));
 		Assert.Equal("UNLOCKED", menu.UI.alertNotification.text);
