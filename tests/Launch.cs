@@ -15,6 +15,15 @@ public sealed class Launch
 	readonly StringWriter output = new StringWriter();
 	public readonly string Folder;
 
+	// The PlayerPrefs folders of this run's launches, under one folder emptied as the run starts.
+	static readonly string Root = Fresh(Path.Combine(Path.GetTempPath(), "game-tests"));
+
+	static string Fresh(string path)
+	{
+		if (Directory.Exists(path)) Directory.Delete(path, true);
+		return path;
+	}
+
 	// The statics as the program starts, read before the first launch.
 	static readonly Dictionary<FieldInfo, object> initial = new[] { typeof(GameManager), typeof(Engine), typeof(Host) }
 		.SelectMany(t => t.Assembly.GetTypes())
@@ -33,7 +42,7 @@ public sealed class Launch
 			if (clear != null) clear.Invoke(now, null);
 			else if (!field.IsInitOnly) field.SetValue(null, value);
 		}
-		Folder = folder ?? Directory.CreateTempSubdirectory("game-test").FullName;
+		Folder = folder ?? Path.Combine(Root, Guid.NewGuid().ToString("N"));
 		Console.SetOut(output);
 		UnityEngine.Random.InitState(7);
 		Application.persistentDataPath = Folder;
