@@ -42,7 +42,7 @@ public sealed class Launch
 			if (clear != null) clear.Invoke(now, null);
 			else if (!field.IsInitOnly) field.SetValue(null, value);
 		}
-		Folder = folder ?? Path.Combine(Root, Guid.NewGuid().ToString("N"));
+		Folder = Directory.CreateDirectory(folder ?? Path.Combine(Root, Guid.NewGuid().ToString("N"))).FullName;
 		Console.SetOut(output);
 		UnityEngine.Random.InitState(7);
 		Application.persistentDataPath = Folder;
