@@ -38,6 +38,8 @@ public static class Host
 		{
 			try { Do(line); }
 			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("bad command: " + line); }
+			// As Unity's console does, a script's exception is logged and the game goes on.
+			catch (Exception e) { Console.WriteLine("Exception: " + e); }
 		}
 	}
 
@@ -88,7 +90,10 @@ public static class Host
 				Console.WriteLine(word[0]);
 				break;
 			case "show": Show(); break;
-			case "quit": Application.Quit(); break;
+			case "quit":
+				Application.Quit();
+				Console.WriteLine("quit");
+				break;
 			default: Console.WriteLine("unknown command: " + word[0]); break;
 		}
 	}
