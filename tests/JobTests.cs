@@ -146,7 +146,7 @@ public class JobTests
 		string GameOver() => run.Do("click Replay", "frames 40", "hit Player Plane");
 		Assert.DoesNotContain("interstitial", water + boundary + GameOver());
 		Assert.Contains("interstitial", GameOver());
-		PlayerPrefs.SetInt("NoAngleAdsFromMivator", 1);
+		StoreEvents.OnItemPurchased(IstoreImplementation.NoMore_Ads, "");
 		Assert.DoesNotContain("interstitial", string.Concat(Enumerable.Range(0, 4).Select(i => GameOver())));
 	}
 
@@ -212,18 +212,16 @@ public class JobTests
 		var menu = Launch.Menu();
 		string unpaid = menu.Do("click NoAds", "click Players", "frames 30", "click UnlockAll");
 		Assert.Equal(2, Count(unpaid, "not paid"));
-		Assert.Equal(0, PlayerPrefs.GetInt("NoAngleAdsFromMivator"));
 		Assert.Equal(0, PlayerPrefs.GetInt("unlockAllCharacters"));
 		Assert.True(menu.UI.noAdsButton.activeSelf);
 		StoreEvents.OnItemPurchased(IstoreImplementation.All_Characters, "");
 		Assert.All(Enumerable.Range(1, 15), id => Assert.Equal(1, PlayerPrefs.GetInt("unlockCharacter" + id)));
 		Assert.False(menu.UI.unlockAllPanel.activeSelf);
-		Assert.Equal(1, PlayerPrefs.GetInt("NoAngleAdsFromMivator"));
+		Assert.False(menu.UI.noAdsButton.activeSelf);
 
 		var other = Launch.Menu();
 		StoreEvents.OnItemPurchased(IstoreImplementation.NoMore_Ads, "");
 		Assert.False(other.UI.noAdsButton.activeSelf);
-		Assert.Equal(1, PlayerPrefs.GetInt("NoAngleAdsFromMivator"));
 		Assert.Equal(0, PlayerPrefs.GetInt("unlockAllCharacters"));
 	}
 
