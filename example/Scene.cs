@@ -255,6 +255,7 @@ public static class Scene
 		ui.alphaButtonForTestingMode = Tween<TweenAlpha>(ui.gameLevelText.gameObject, 1, false, ui.ResetAlphaForTestingButton);
 		ui.alphaButtonForTestingMode.from = 0;
 		ui.splashScreen = Make("Splash", common);
+		ui.splashScreen.SetActive(false);
 		manager.splashScreenTexture = ui.splashScreen.AddComponent<UITexture>();
 		ui.splashScreenTweenAlpha = Tween<TweenAlpha>(ui.splashScreen, 1, false, ui.CloseSplashScreen);
 		ui.splashScreenTweenAlpha.to = 0;

@@ -158,6 +158,7 @@ public class JobTests
 		var ads = run.Manager.adsManagerScript;
 		run.Do("hit Player Plane", "click Replay", "frames 40");
 		Assert.Equal(GameManager.GameState.GameRunning, run.Manager.gameState);
+		Assert.False(run.UI.splashScreen.activeSelf);
 		Assert.Equal(7, Launch.Live<PlatformScript>().Where(p => !p.isStartingPlatform).Min(p => p.transform.position.x));
 		Assert.True(GameObject.FindGameObjectWithTag("GameData") == data);
 		Assert.True(run.Manager.adsManagerScript == ads);
