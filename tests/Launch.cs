@@ -81,9 +81,15 @@ public sealed class Launch
 	// Press, drag and release at the ball plus (dx, dy) in world units, then a frame for the throw.
 	public string Aim(float dx, float dy, params string[] meanwhile)
 	{
-		Vector3 p = Camera.main.WorldToScreenPoint(Ball.position + new Vector3(dx, dy, 0));
-		string at = FormattableString.Invariant($"{p.x} {p.y}");
+		string at = At(dx, dy);
 		return Do(new[] { "press " + at, "drag " + at }.Concat(meanwhile).Concat(new[] { "release " + at, "frames 1" }).ToArray());
+	}
+
+	// The screen point, as the commands take it, of the ball plus (dx, dy) in world units.
+	public string At(float dx, float dy)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(Ball.position + new Vector3(dx, dy, 0));
+		return FormattableString.Invariant($"{p.x} {p.y}");
 	}
 
 	public GameControllerScript Game => GameObject.FindGameObjectWithTag("GameController").GetComponent<GameControllerScript>();

@@ -157,8 +157,7 @@ public class RuleTests
 		var run = Launch.Running();
 		var arrow = run.Game.arrowScript;
 		var dots = arrow.arrowDotsMeshRenderArray;
-		Vector3 p = Camera.main.WorldToScreenPoint(run.Ball.position + new Vector3(-3, -3, 0));
-		string at = FormattableString.Invariant($"{p.x} {p.y}");
+		string at = run.At(-3, -3);
 		run.Do("press " + at, "drag " + at);
 		int[] Lit() => Enumerable.Range(0, dots.Length).Where(i => dots[i].material == arrow.arrowLineAnimationColor).ToArray();
 		Assert.Empty(Lit());
