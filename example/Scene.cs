@@ -268,7 +268,7 @@ public static class Scene
 		var play = Button(menu, "Play", ui.ButtonPlay, ui.DeactiveMainMenuPanel);
 		ui.playButton = play.GetComponent<UIButton>();
 		ui.playButtonTweenRotation = Tween<TweenRotation>(play, 1, true);
-		Button(menu, "Help", ui.ButtonHelp);
+		Button(menu, "Help", ui.ButtonHelp, ui.DeactiveMainMenuPanel);
 		Button(menu, "Players", ui.ButtonActivatePlayerMenu);
 		Button(menu, "Rate", ui.ButtonRating);
 		Button(menu, "Leaderboard", ui.ButtonLeaderBoard);
@@ -284,6 +284,7 @@ public static class Scene
 		ui.shareTextTweenRotation = Tween<TweenRotation>(Button(over, "ShareFacebook", ui.TakeScreenshot, ui.ButtonShareOnFacebook), 1, true);
 		Button(over, "ShareTwitter", ui.TakeScreenshot, ui.ButtonShareOnTwitter);
 		Button(over, "Home", ui.ButtonHome);
+		Button(over, "Players", ui.ButtonActivatePlayerMenu);
 		ui.restartButtonTweenRotation = Tween<TweenRotation>(Button(over, "Replay", ui.ButtonReplay), 1, true);
 		ui.showAdsButtonTweenPosition = Tween<TweenPosition>(Button(over, "VideoAds", ui.ButtonShowVideoAds), 0.3f, false);
 

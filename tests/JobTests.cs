@@ -48,6 +48,14 @@ public class JobTests
 		Assert.Equal(GameManager.GameState.GameReady, menu.Manager.gameState);
 		menu.Do("frames 20");
 		Assert.Equal(GameManager.GameState.GameRunning, menu.Manager.gameState);
+
+		var help = Launch.Menu();
+		help.Do("click Help", "frames 40");
+		Assert.True(help.UI.tutorialPanel.activeSelf);
+		Assert.False(help.UI.mainMenuPanel.activeSelf);
+		help.Do("press 300 100", "release 300 100", "frames 30");
+		Assert.Equal(GameManager.GameState.GameRunning, help.Manager.gameState);
+		Assert.False(help.UI.mainMenuPanel.activeSelf);
 	}
 
 	[Fact]
@@ -205,6 +213,14 @@ public class JobTests
 		Assert.Equal("NOT ENOUGH COINS", menu.UI.alertNotification.text);
 		Assert.Equal(5, menu.Manager.totalTokens);
 		Assert.Equal(0, PlayerPrefs.GetInt("unlockCharacter6"));
+
+		menu.Do("click Play", "frames 40", "hit Player Plane", "frames 100", "click Players", "frames 30");
+		Assert.True(menu.UI.isActivatedPlayerMenu);
+		menu.Do("click Item5", "frames 100");
+		Assert.Equal(GameManager.GameState.GameRunning, menu.Manager.gameState);
+		Assert.Equal(0, menu.Manager.score);
+		Assert.Equal("Character5", menu.Game.playerSelectionControllerScript.playerBall.sprite.name);
+		Assert.Equal(5, PlayerPrefs.GetInt("lastCharacterSelected"));
 	}
 
 	[Fact]
