@@ -92,13 +92,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject Find(string name)
-		{
-			foreach (var g in Engine.Live())
-				if (g.name == name) return g;
-			return null;
-		}
-
 		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (var c in components.ToArray())
