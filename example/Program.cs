@@ -171,7 +171,9 @@ public static class Host
 		Console.WriteLine("panels: " + string.Join(", ", panels.Where(p => p.activeInHierarchy).Select(p => p.name)));
 		Console.WriteLine($"buttons ({(UICamera.eventHandler.useMouse ? "input on" : "input off")}): "
 			+ string.Join(", ", live.Where(g => g.GetComponent<UIButton>()).Select(g => g.name)));
-		Console.WriteLine($"ball at {ball.position}, velocity {ball.GetComponent<Rigidbody>().velocity}, arrow {(ball.GetComponent<PlayerScript>().arrow.activeSelf ? "shown" : "hidden")}");
+		var arrow = ball.GetComponent<PlayerScript>().arrow;
+		int dots = game.arrowScript.arrowDotsMeshRenderArray.Count(d => d.gameObject.activeSelf);
+		Console.WriteLine($"ball at {ball.position}, velocity {ball.GetComponent<Rigidbody>().velocity}, arrow {(arrow.activeSelf ? $"shown, {dots} dots" : "hidden")}");
 		Console.WriteLine($"camera x {game.myCamera.transform.position.x:0.00}, colour {Camera.main.backgroundColor}");
 		Console.WriteLine("platforms at x: " + string.Join(", ", live.Where(g => g.GetComponent<PlatformScript>()).Select(g => g.transform.position.x.ToString("0.0", CultureInfo.InvariantCulture))));
 		Console.WriteLine($"active ceilings {Count<CeilingScript>()}, obstacles {Count<ObstacleScript>()}, deployers {Count<DeployerScript>()}");

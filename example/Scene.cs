@@ -152,6 +152,9 @@ public static class Scene
 		arrowScript.playerArrowDotColor = dotColour;
 		arrowScript.arrowLineAnimationColor = new Material("arrow animation");
 		arrowScript.animationSpeed = 0.1f;
+		arrowScript.numberOfDotsInMediumLevel = 8;
+		arrowScript.numberOfDotsInHardLevel = 6;
+		arrowScript.numberOfDotsInVeryHardLevel = 4;
 		arrowScript.arrowDotsMeshRenderArray = Enumerable.Range(1, 10).Select(i =>
 		{
 			var dot = Make("Dot" + i, arrow, 0, 0, 0.8f * i);

@@ -46,11 +46,11 @@ public class ArrowScript : MonoBehaviour {
 		if (gameControllerScript.gameManager.gameLevel <= GameManager.GameLevel.Easy) {
 			ManageArrow (numberOfDotsInEasyLevel);
 		} else if (gameControllerScript.gameManager.gameLevel == GameManager.GameLevel.Medium) {
-			ManageArrow (numberOfDotsInEasyLevel);
+			ManageArrow (numberOfDotsInMediumLevel);
 		} else if (gameControllerScript.gameManager.gameLevel == GameManager.GameLevel.Hard) {
-			ManageArrow (numberOfDotsInEasyLevel);
+			ManageArrow (numberOfDotsInHardLevel);
 		} else if (gameControllerScript.gameManager.gameLevel == GameManager.GameLevel.VeryHard) {
-			ManageArrow (numberOfDotsInEasyLevel);
+			ManageArrow (numberOfDotsInVeryHardLevel);
 		}
 	}
 
