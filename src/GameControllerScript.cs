@@ -577,9 +577,9 @@ public class GameControllerScript : MonoBehaviour
 		//select a row to genrate random object
 		int row = Random.Range(0, obstaclePatternSet.Length);
 		// Avoids picking the same pattern row as the last call by stepping one row, down from the
-		// last row and up otherwise. previousRow is shared across all pattern sets, and with a
-		// single row the step gives -1.
-		if (row == previousRow)
+		// last row and up otherwise. previousRow is shared across all pattern sets; a single row
+		// has nothing to step to, so it repeats.
+		if (row == previousRow && obstaclePatternSet.Length > 1)
 		{
 			if (row == obstaclePatternSet.Length - 1)
 			{

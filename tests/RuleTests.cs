@@ -73,7 +73,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void PatternsChainObstaclesRestartAfterGapsClampToTheLastPlaceAndStopOnAnEmptyPool()
+	public void PatternsChainObstaclesRestartAfterGapsClampToTheLastPlaceRepeatASingleRowAndStopOnAnEmptyPool()
 	{
 		var menu = Launch.Menu();
 		var ceiling = Launch.Live<CeilingScript>().First(c => !Launch.Live<ObstacleScript>().Any(o => o.transform.parent.parent == c.transform));
@@ -94,6 +94,12 @@ public class RuleTests
 		var clamped = Lay(0, 0, 0, 0, 0, 0, 4).Single();
 		Assert.Equal(ceiling.obstaclePlace[4], clamped.transform.parent);
 		Assert.Equal(ceiling.obstaclePlace[4].position, clamped.transform.position);
+
+		var before = Launch.Live<ObstacleScript>();
+		var single = new[] { new SetType { set = new[] { 1 } } };
+		Launch.Call(menu.Game, "SetObstaclePattern", ceiling.gameObject, single);
+		Launch.Call(menu.Game, "SetObstaclePattern", ceiling.gameObject, single);
+		Assert.Equal(2, Launch.Live<ObstacleScript>().Except(before).Count());
 
 		var pool = menu.Game.obstacleSetArray[4].obstacleList;
 		pool.Clear();
