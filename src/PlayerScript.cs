@@ -298,6 +298,8 @@ public class PlayerScript : MonoBehaviour
 				// A valid release only sets a flag; FixedUpdate performs the throw.
 				commandToThrow = true;
 
+				// The aim is spent, so a later tap without a drag does not throw along it again.
+				userCanThrow = false;
 				input = false;	
 				userControl = false;
 			}		
