@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class ScrollDataController : MonoBehaviour
 {
-    [SerializeField]
+    [System.Serializable]
     public class ObjectContainer
     {
         public GameObject logo;

@@ -197,7 +197,7 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class)] public class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	public class ExecuteInEditMode : Attribute { }
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
