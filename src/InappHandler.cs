@@ -34,13 +34,26 @@ public class InappHandler : MonoBehaviour {
 		StoreEvents.OnItemPurchased += onItemPurchased;
         StoreEvents.OnMarketPurchaseCancelled += onMarketPurchaseCancelled;
         StoreEvents.OnMarketPurchaseStarted += OnMarketPurchaseStarted;
-        StoreEvents.OnMarketItemsRefreshStarted = OnMarketItemsRefreshStarted;
+        StoreEvents.OnMarketItemsRefreshStarted += OnMarketItemsRefreshStarted;
         StoreEvents.OnMarketItemsRefreshFinished += OnMarketItemsRefreshFinished;
 		StoreEvents.OnRestoreTransactionsStarted += onRestoreTransactionsStarted;
 		StoreEvents.OnRestoreTransactionsFinished += onRestoreTransactionsFinished;
 		StoreEvents.OnUnexpectedErrorInStore += OnUnexpectedErrorInStore;
         gameControllerScript = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameControllerScript>();
     }
+
+	// The events are static, so a destroyed instance unsubscribes or a scene load adds a second set.
+	void OnDestroy () {
+		StoreEvents.OnMarketPurchase -= onMarketPurchase;
+		StoreEvents.OnItemPurchased -= onItemPurchased;
+		StoreEvents.OnMarketPurchaseCancelled -= onMarketPurchaseCancelled;
+		StoreEvents.OnMarketPurchaseStarted -= OnMarketPurchaseStarted;
+		StoreEvents.OnMarketItemsRefreshStarted -= OnMarketItemsRefreshStarted;
+		StoreEvents.OnMarketItemsRefreshFinished -= OnMarketItemsRefreshFinished;
+		StoreEvents.OnRestoreTransactionsStarted -= onRestoreTransactionsStarted;
+		StoreEvents.OnRestoreTransactionsFinished -= onRestoreTransactionsFinished;
+		StoreEvents.OnUnexpectedErrorInStore -= OnUnexpectedErrorInStore;
+	}
 
 	void Update () {
 	}
