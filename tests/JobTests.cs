@@ -59,7 +59,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ADragBelowLeftThrowsUpAndRightWhileAFlatOrCancelledDragDoesNot()
+	public void ADragBelowLeftThrowsUpAndRightWhileAFlatOrCancelledDragOrALaterTapDoesNot()
 	{
 		var run = Launch.Running();
 		run.Aim(-3, 0);
@@ -68,6 +68,8 @@ public class JobTests
 		Assert.Equal(Vector3.zero, run.Velocity);
 		run.Aim(-3, -3);
 		Assert.True(run.Velocity.x > 0 && run.Velocity.y > 0);
+		run.Do("hit Player PlatformUpperPart", "press 700 300", "release 700 300", "frames 1");
+		Assert.Equal(Vector3.zero, run.Velocity);
 	}
 
 	[Fact]
@@ -314,5 +316,8 @@ public class JobTests
 		Assert.Equal(GameManager.GameLevel.Medium, run.Manager.gameLevel);
 		Assert.Equal(10, run.Manager.score);
 		Assert.Equal(run.Manager.ceilingMovementSpeedAtMediumLevel, run.Manager.ceilingMovementSpeed);
+		string at = run.At(-3, -3);
+		run.Do("press " + at, "drag " + at);
+		Assert.Equal(run.Game.arrowScript.numberOfDotsInMediumLevel, run.Game.arrowScript.arrowDotsMeshRenderArray.Count(d => d.gameObject.activeSelf));
 	}
 }
