@@ -77,12 +77,13 @@ public class RuleTests
 	{
 		var menu = Launch.Menu();
 		var ceiling = Launch.Live<CeilingScript>().First(c => !Launch.Live<ObstacleScript>().Any(o => o.transform.parent.parent == c.transform));
-		ObstacleScript[] Lay(params int[] row)
+		ObstacleScript[] LaySet(SetType[] set)
 		{
 			var before = Launch.Live<ObstacleScript>();
-			Launch.Call(menu.Game, "SetObstaclePattern", ceiling.gameObject, new[] { new SetType { set = row }, new SetType { set = row } });
+			Launch.Call(menu.Game, "SetObstaclePattern", ceiling.gameObject, set);
 			return Launch.Live<ObstacleScript>().Except(before).ToArray();
 		}
+		ObstacleScript[] Lay(params int[] row) => LaySet(new[] { new SetType { set = row }, new SetType { set = row } });
 		var laid = Lay(1, 2, 0, 3);
 		ObstacleScript one = laid.Single(o => o.id == 1), two = laid.Single(o => o.id == 2), three = laid.Single(o => o.id == 3);
 		Assert.Equal(ceiling.obstaclePlace[0], one.transform.parent);
@@ -95,11 +96,9 @@ public class RuleTests
 		Assert.Equal(ceiling.obstaclePlace[4], clamped.transform.parent);
 		Assert.Equal(ceiling.obstaclePlace[4].position, clamped.transform.position);
 
-		var before = Launch.Live<ObstacleScript>();
 		var single = new[] { new SetType { set = new[] { 1 } } };
-		Launch.Call(menu.Game, "SetObstaclePattern", ceiling.gameObject, single);
-		Launch.Call(menu.Game, "SetObstaclePattern", ceiling.gameObject, single);
-		Assert.Equal(2, Launch.Live<ObstacleScript>().Except(before).Count());
+		Assert.Single(LaySet(single));
+		Assert.Single(LaySet(single));
 
 		var pool = menu.Game.obstacleSetArray[4].obstacleList;
 		pool.Clear();
