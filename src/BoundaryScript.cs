@@ -19,7 +19,7 @@ public class BoundaryScript : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider col) {
-		if (col.GetComponent<Collider>().tag == "Player" && gameControllerScript.gameManager.gameState == GameManager.GameState.GameRunning) {
+		if (col.tag == "Player" && gameControllerScript.gameManager.gameState == GameManager.GameState.GameRunning) {
 			gameControllerScript.playerScript.CallGameOverEvent (true);
 		}
 	}

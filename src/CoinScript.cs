@@ -20,7 +20,7 @@ public class CoinScript : MonoBehaviour {
 	}
 
 	void OnTriggerEnter (Collider col) {
-		if (col.GetComponent<Collider>().tag == "Player" && gameControllerScript.gameManager.gameState == GameManager.GameState.GameRunning) {
+		if (col.tag == "Player" && gameControllerScript.gameManager.gameState == GameManager.GameState.GameRunning) {
 			// Deactivated first so the same token cannot score twice.
 			this.gameObject.SetActive (false);
 			gameControllerScript.gameManager.SetScore (1);

@@ -38,7 +38,7 @@ public class DeployerScript : MonoBehaviour {
 		deployerRigidBody.isKinematic = true;
 		deployerRigidBody.detectCollisions = false;
 		deployerRigidBody.useGravity = false;
-		deployerRigidBody.GetComponent<Rigidbody>().Sleep ();
+		deployerRigidBody.Sleep ();
 	}
 
 	// Update is called once per frame

@@ -193,9 +193,9 @@ public class PlayerScript : MonoBehaviour
 		if (commandToThrow)  
 		{
 			// Throws away from the drag target, opposite to where the finger points.
-			GetComponent<Rigidbody>().AddForce((transform.position - (inputTarget.transform.position)).normalized * thisRigidbody.mass * step);
+			thisRigidbody.AddForce((transform.position - (inputTarget.transform.position)).normalized * thisRigidbody.mass * step);
 			
-			GetComponent<Rigidbody>().AddTorque(transform.forward * torqueSpeed);
+			thisRigidbody.AddTorque(transform.forward * torqueSpeed);
 			
 			commandToThrow = false;
 		}		
