@@ -96,8 +96,7 @@ public class ArrowScript : MonoBehaviour {
 	/// the loop never runs.
 	/// </summary>
 	IEnumerator SetAnimation () {
-		int upperIndex=0;
-		upperIndex = 2;
+		int upperIndex = 2;
 		while (upperIndex < arrowDotsMeshRenderArrayLength) {
 			yield return new WaitForSeconds (animationSpeed);
 			// Wraps back to the start on reaching a hidden dot or the last dot, after restoring

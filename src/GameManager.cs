@@ -135,7 +135,6 @@ public class GameManager : MonoBehaviour
 			// Camera colours are numbered 1 to 5, one above the level index.
 			gameControllerScript.cameraScript.SetColor((gameLevelForTesting + 1));
 			
-			int totalToken = PlayerPrefs.GetInt("totalTokens");
 			gameControllerScript.uIScript.tokenLabel.text = totalTokens.ToString();
 			
 		}
