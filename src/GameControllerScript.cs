@@ -469,7 +469,7 @@ public class GameControllerScript : MonoBehaviour
 		{
 			randomPlatform = Random.Range(0, obstacleRangeforVeryEasyLevel);
 			startSpace = 2;//object spawning postiion :-0,1,2
-			PlaceObstacles(newGameObject, randomPlatform, 2);
+			PlaceObstacles(newGameObject, randomPlatform, startSpace);
 		}
 		else if (gameManager.gameLevel == GameManager.GameLevel.Easy)
 		{			
