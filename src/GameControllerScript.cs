@@ -86,7 +86,7 @@ public class GameControllerScript : MonoBehaviour
 	int samePlatformCounter;//Counter which count the number of time same platform is generated
 
 	//Variables defining the range of platform and obstacles
-	private int obstacleRangeforVeryEasyLevel = 7;//Platform type 0 to 6
+	private int obstacleRangeforVeryEasyLevel = 7;//Obstacle type 0 to 6
 	private int obstacleRangeforEasyLevel = 7;
 	private int obstacleRangeforMediumLevel = 7;
 	private int obstacleRangeforHardLevel = 7;
@@ -463,44 +463,44 @@ public class GameControllerScript : MonoBehaviour
 	//generates and places random obstacles from obstacleReferenceArray
 	void GenerateRandomObstacles(GameObject newGameObject)
 	{
-		int randomPlatform;
+		int randomObstacleType;
 		int startSpace = 0;
 		if (gameManager.gameLevel == GameManager.GameLevel.VeryEasy)
 		{
-			randomPlatform = Random.Range(0, obstacleRangeforVeryEasyLevel);
+			randomObstacleType = Random.Range(0, obstacleRangeforVeryEasyLevel);
 			startSpace = 2;//object spawning postiion :-0,1,2
-			PlaceObstacles(newGameObject, randomPlatform, startSpace);
+			PlaceObstacles(newGameObject, randomObstacleType, startSpace);
 		}
 		else if (gameManager.gameLevel == GameManager.GameLevel.Easy)
 		{			
 			for (startSpace = 1; startSpace <= 3; startSpace += 2)//object spawning postiion :-1,3
 			{
-				randomPlatform = Random.Range(0, obstacleRangeforEasyLevel);
-				PlaceObstacles(newGameObject, randomPlatform, startSpace);
+				randomObstacleType = Random.Range(0, obstacleRangeforEasyLevel);
+				PlaceObstacles(newGameObject, randomObstacleType, startSpace);
 			}
 		}
 		else if (gameManager.gameLevel == GameManager.GameLevel.Medium)
 		{
 			for (startSpace = 0; startSpace <= 4; startSpace += 2)//object spawning postiion :-0,2,4
 			{
-				randomPlatform = Random.Range(0, obstacleRangeforMediumLevel);
-				PlaceObstacles(newGameObject, randomPlatform, startSpace);
+				randomObstacleType = Random.Range(0, obstacleRangeforMediumLevel);
+				PlaceObstacles(newGameObject, randomObstacleType, startSpace);
 			}
 		}
 		else if (gameManager.gameLevel == GameManager.GameLevel.Hard)
 		{
 			for (startSpace = 0; startSpace <= 4; startSpace++)//object spawning postiion :-0,1,2,3,4
 			{
-				randomPlatform = Random.Range(0, obstacleRangeforHardLevel);
-				PlaceObstacles(newGameObject, randomPlatform, startSpace);
+				randomObstacleType = Random.Range(0, obstacleRangeforHardLevel);
+				PlaceObstacles(newGameObject, randomObstacleType, startSpace);
 			}
 		}
 		else if (gameManager.gameLevel == GameManager.GameLevel.VeryHard)
 		{
 			for (startSpace = 0; startSpace <= 4; startSpace++)//object spawning postiion :-0,1,2,3,4
 			{
-				randomPlatform = Random.Range(0, obstacleRangeforVeryHardLevel);
-				PlaceObstacles(newGameObject, randomPlatform, startSpace);
+				randomObstacleType = Random.Range(0, obstacleRangeforVeryHardLevel);
+				PlaceObstacles(newGameObject, randomObstacleType, startSpace);
 			}
 		}
 	}
